@@ -17,6 +17,7 @@ namespace LCARS_Terminal
 		}
 
 		public IllegalStateException()
+			: base(null)
 		{
 		}
 
