@@ -121,8 +121,7 @@ namespace LCARS_Terminal
 		}
 
 		/// <summary>
-		/// DefaultValue only guides designer serialization. The fields start at 0, and updatePath
-		/// draws nothing until both inner sizes are non-zero.
+		/// updatePath draws nothing while either inner size is zero.
 		/// </summary>
 		[Category("Eigene Eigenschaften")]
 		[DefaultValue(32)]
@@ -222,6 +221,9 @@ namespace LCARS_Terminal
 			InitializeComponent();
 			rounded = true;
 			brushList = new List<Brush>();
+			ContentPadding = 6;
+			InnerWidth = 32;
+			InnerHeight = 16;
 			SizeChanged += Event_SizeChanged;
 		}
 

@@ -15,6 +15,7 @@ namespace LCARS_Terminal
         public LCARSButton()
         {
             this.InitializeComponent();
+            this.ContentPadding = 6;
             // The timer is static, so every button adds its handler to the same timer. One tick
             // therefore runs the handler of every button that has been constructed.
             brushTimer.Tick += new System.EventHandler(this.brushTimer_Tick);
@@ -380,7 +381,8 @@ namespace LCARS_Terminal
 		{
 			get
 			{
-				// Reading Text with no content set calls ToString on null.
+				if (this.label.Content == null)
+					return null;
 				return this.label.Content.ToString();
 			}
 			set
@@ -490,7 +492,7 @@ namespace LCARS_Terminal
 
         private static System.Random random;
 
-        private static System.Windows.Forms.Timer brushTimer;
+        private static System.Windows.Forms.Timer brushTimer = new System.Windows.Forms.Timer();
 
         private bool isChecked;
 

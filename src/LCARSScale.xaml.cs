@@ -52,6 +52,7 @@ namespace LCARS_Terminal
             // Determine actual defaults.
             barBrush = barValue.Fill;
             lineBrush = gripper.Fill;
+            Value = 0.75;
             // Assigned without updateView, so the layout stays as written in XAML until Alignment
             // is set; that layout matches Horizontal.
             alignment = ScaleAlignment.Horizontal;

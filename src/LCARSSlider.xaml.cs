@@ -51,7 +51,6 @@ namespace LCARS_Terminal
             set
             {
                 base.IsEnabled = value;
-                // disabledBar is used when disabled; the shown code never assigns it.
                 barGradient.Fill = (value) ? barBrush : disabledBar;
                 border.BorderBrush = (value) ? lineBrush : disabledBrush;
                 foreach (UIElement uie in gridScale.Children)
@@ -130,16 +129,18 @@ namespace LCARS_Terminal
         public LCARSSlider()
         {
             InitializeComponent();
+            disabledBar = new LinearGradientBrush(gray33, gray66, 90.0);
+            disabledBrush = new SolidColorBrush(gray66);
+            Value = 0.75;
         }
         /// <summary>
         /// Maps the pointer so the top is 1.0 and the bottom 0.0: Y 30 on Height 120 gives 0.75.
-        /// Uses Height rather than ActualHeight, so an unset Height gives NaN.
         /// </summary>
         private void updateSlider(Point point)
         {
             if (!dragging)
                 return;
-            double temp = point.Y / Height;
+            double temp = point.Y / ActualHeight;
             Value = 1.0 - temp;
         }
         private void UserControl_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
