@@ -6,7 +6,7 @@ using System.Windows.Markup;
 using System.Globalization;
 namespace LCARS_Terminal
 {
-	public class LocalizeExtension
+	public class LocalizeExtension : MarkupExtension
 	{
 		/// <summary>
 		/// Shared by all threads without locking; keyed both by "Assembly.Name.Resources" and by
@@ -44,6 +44,13 @@ namespace LCARS_Terminal
 		{
 			get { return resourceName; }
 			set { resourceName = value; }
+		}
+		/// <summary>
+		/// Without a ResourceName the texts come from "Resources", as Localizer takes them.
+		/// </summary>
+		public override object ProvideValue(IServiceProvider serviceProvider)
+		{
+			return GetResourceValue(resourceName ?? RESOURCE_EXTENSION.Substring(1), key, Localizer.Context, Localizer.Culture);
 		}
 		public static object GetResourceValue(string resourceName, string resourceKey, Type targetType, CultureInfo cultureInfo) {
 			ArgumentChecker.CheckNotNull(resourceName, "resourceName");
