@@ -93,6 +93,7 @@ namespace LCARS_Terminal
 
             public static void TimingStart()
             {
+                MeasurementStartTimes.Push(DateTime.Now.Ticks);
             }
 
             public static void TimingStart(string text, params object[] parameters)

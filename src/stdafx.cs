@@ -479,7 +479,7 @@ namespace LCARS_Terminal
 
 		public static void CheckNull(object arg, string argName)
 		{
-			if (arg == null)
+			if (arg != null)
 			{
 				if (argName == null)
 				{
