@@ -125,8 +125,9 @@ namespace LCARS_Terminal
 				if(resourceName.EndsWith(RESOURCEFILE_EXTENSION)){
 					string baseName = resourceName.Substring(0, resourceName.Length - RESOURCEFILE_EXTENSION.Length);
 					// Strips the ".Resources" suffix before looking for the namespace dot, so
-					// "App.Lang.Texts.Resources" reduces to "Texts.Resources".
-					int namespaceSplitIndex = baseName.Substring(0, baseName.Length - RESOURCE_EXTENSION.Length).LastIndexOf('.');
+					// "App.Lang.Texts.Resources" reduces to "Texts.Resources"; a shorter name such as
+					// "App.g" stays whole.
+					int namespaceSplitIndex = baseName.Length < RESOURCE_EXTENSION.Length ? -1 : baseName.Substring(0, baseName.Length - RESOURCE_EXTENSION.Length).LastIndexOf('.');
 					string reducedResourceName = namespaceSplitIndex < 0 ? baseName : baseName.Substring(namespaceSplitIndex + 1);
 					ResourceManager rm = new ResourceManager(baseName, assembly);
 					// Dictionary.Add throws if the assembly-qualified key is already present.

@@ -8,7 +8,8 @@ using Xunit;
 namespace LCARS_Terminal.Tests
 {
     // The test assembly plays the calling application: its Resources/Resources.resx is the
-    // "Resources" that Localizer reads, Resources/Texts.Resources.resx a second named resource.
+    // "Resources" that Localizer reads, Resources/Texts.Resources.resx a second named resource, and
+    // the project file's App.g.resources a short-named one that every scan must pass over.
     public class LocalizationTests
     {
         public LocalizationTests()
