@@ -71,8 +71,8 @@ namespace LCARS_Terminal
         }
 
         /// <summary>
-        /// The shared timer runs only while this button has colours to cycle. Each button that
-        /// calls this starts or stops it for all buttons.
+        /// The shared timer runs while any button has colours to cycle. It stops only when the
+        /// last such button is given none.
         /// </summary>
         private void updateTimer()
         {
@@ -80,10 +80,13 @@ namespace LCARS_Terminal
                 return;
             if (this.brushList != null && this.brushList.Count > 0)
             {
+                cyclingButtons.Add(this);
                 brushTimer.Start();
                 return;
             }
-            brushTimer.Stop();
+            cyclingButtons.Remove(this);
+            if (cyclingButtons.Count == 0)
+                brushTimer.Stop();
         }
 
         /// <summary>
@@ -462,8 +465,8 @@ namespace LCARS_Terminal
 			else
 				mySingleBrush = this.timerBrush;
 			// With a polygon the fill moves from the border and checkers to the polygon. Points
-			// are fractions of Width and Height; for example, (0.5, 1) on a 200 by 40 button maps
-			// to (100, 40).
+			// are fractions of the actual width and height; for example, (0.5, 1) on a 200 by 40
+			// button maps to (100, 40).
 			if (this.points != null)
 			{
 				this.polygon.Fill = mySingleBrush;
@@ -473,7 +476,7 @@ namespace LCARS_Terminal
 				this.polygon.Points.Clear();
 				foreach (var point in this.points)
 				{
-					this.polygon.Points.Add(new Point(point.X * this.Width, point.Y * this.Height));
+					this.polygon.Points.Add(new Point(point.X * this.ActualWidth, point.Y * this.ActualHeight));
 				}
 			}
 			else
@@ -493,6 +496,8 @@ namespace LCARS_Terminal
         private static System.Random random;
 
         private static System.Windows.Forms.Timer brushTimer = new System.Windows.Forms.Timer();
+
+        private static HashSet<LCARSButton> cyclingButtons = new HashSet<LCARSButton>();
 
         private bool isChecked;
 

@@ -108,11 +108,11 @@ namespace LCARS_Terminal
         //
         private void updateCorners()
         {
-            // The radius is half the larger side, so the cap becomes a full half circle across the
-            // short side; for a 40 x 100 element it is 50, which WPF clamps to fit the 40 side.
+            // The radius is half the shorter side, so the cap becomes a full half circle across the
+            // short side; for a 40 x 100 element it is 20.
             // Before the first layout both sizes are 0, so the radius is 0 and the corners stay
             // square.
-            double radius = Math.Max(this.ActualHeight, this.ActualWidth) / 2;
+            double radius = Math.Min(this.ActualHeight, this.ActualWidth) / 2;
             switch (alignment)
             {
                 case EndAlignment.North:

@@ -84,13 +84,13 @@ namespace LCARS_Terminal
                 }
             }
             // The automatic scale is always symmetric around zero and sized by the largest
-            // magnitude: samples from -3 to 8 give a range of -8..8.
+            // magnitude: samples from -3 to 8 give a range of -8..8. A bound set by the user stays.
             double delta = Math.Max(Math.Abs(tmpMax), Math.Abs(tmpMin));
             // An all-zero set of data would make the min and max equal and divide by zero in
             // updatePath, so it falls back to ±100.
             if (delta.Equals(0)) delta = 100; // zero scale not allowed
-            ActualScaleMin = -delta;
-            ActualScaleMax = delta;
+            if (scaleMin.Equals(double.NaN)) ActualScaleMin = -delta;
+            if (scaleMax.Equals(double.NaN)) ActualScaleMax = delta;
         }//calcMinMax
 
         //---------------------------------------------------------------------------------------------
@@ -128,9 +128,9 @@ namespace LCARS_Terminal
                 changingColor.R = data.color.R;
                 changingColor.G = data.color.G;
                 changingColor.B = data.color.B;
-                // The alpha falls as the write index moves right: idx 30 gives about 4, and larger
-                // indexes go below zero before the cast to byte.
-                changingColor.A = (byte)Math.Round((1 - (((double)data.valueIdx - 0.5) / ((double)valueMax - 1))*2)*255);
+                // The fade runs over half the width from the write index, so at the right edge the
+                // alpha is (59 - idx)/29.5 of full: about 251 at idx 30, falling to 0 at idx 59.
+                changingColor.A = (byte)Math.Round((1 - (((double)data.valueIdx - 0.5 * ((double)valueMax - 1)) / ((double)valueMax - 1))*2)*255);
 
                 if (!fading)
                 {

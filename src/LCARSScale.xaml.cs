@@ -69,7 +69,9 @@ namespace LCARS_Terminal
         [System.ComponentModel.Category("Eigene Eigenschaften")]
         public ScaleAlignment Alignment
         {
-            set { alignment = value; updateView(); }
+            // Once the control is laid out, the labels are positioned at once, as a size change
+            // would do; before that, the first size change positions them.
+            set { alignment = value; updateView(); if (IsLoaded) Event_SizeChanged(this, null); }
             get { return alignment; }
         }//Alignment
 

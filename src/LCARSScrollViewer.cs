@@ -65,11 +65,13 @@ namespace LCARS_Terminal
             Content = scrollViewer;
         }
         /// <summary>
-        /// Re-raises the inner viewer's event with this control as sender, passing the original
-        /// arguments through.
+        /// Moves the assigned bars to the inner viewer's offsets, however it was scrolled, then
+        /// re-raises its event with this control as sender, passing the original arguments through.
         /// </summary>
         void ScrollViewer_ScrollChanged(object sender, ScrollChangedEventArgs scrollChangedEventArgs)
         {
+            if (hScrollBar != null) hScrollBar.Value = scrollViewer.HorizontalOffset;
+            if (vScrollBar != null) vScrollBar.Value = scrollViewer.VerticalOffset;
             if (ScrollChanged != null)
             {
                 ScrollChanged(this, scrollChangedEventArgs);
@@ -85,8 +87,8 @@ namespace LCARS_Terminal
         }
         /// <summary>
         /// Detaches the previous bar of the given orientation, then binds the new one so its
-        /// Maximum follows the extent and its ViewportSize the viewport. Moving a bar updates the
-        /// offset directly.
+        /// Maximum follows the scrollable length (extent less viewport) and its ViewportSize the
+        /// viewport. Moving a bar updates the offset directly.
         /// </summary>
         void applyScrollBar(ScrollBar scrollBar, Orientation orientation)
         {
@@ -96,11 +98,8 @@ namespace LCARS_Terminal
                 {
                     hScrollBar.ValueChanged -= new RoutedPropertyChangedEventHandler<double>(scrollHorizontal);
 
-                    if (hScrollBar.BindingGroup != null)
-                    {
-                        hScrollBar.BindingGroup.ClearValue(RangeBase.MaximumProperty);
-                        hScrollBar.BindingGroup.ClearValue(ScrollBar.ViewportSizeProperty);
-                    }
+                    hScrollBar.ClearValue(RangeBase.MaximumProperty);
+                    hScrollBar.ClearValue(ScrollBar.ViewportSizeProperty);
                     // Reset so a detached bar no longer shows a scroll range that it no longer
                     // controls.
                     hScrollBar.Maximum = 0;
@@ -109,9 +108,9 @@ namespace LCARS_Terminal
                 {
                     scrollBar.ValueChanged += new RoutedPropertyChangedEventHandler<double>(scrollHorizontal);
 
-                    // Example: extent 1000 and viewport 400 give Maximum 1000 and a thumb sized
+                    // Example: extent 1000 and viewport 400 give Maximum 600 and a thumb sized
                     // for 400.
-                    var binding = new System.Windows.Data.Binding("ExtentWidth");
+                    var binding = new System.Windows.Data.Binding("ScrollableWidth");
                     binding.Source = scrollViewer;
                     scrollBar.SetBinding(RangeBase.MaximumProperty, binding);
 
@@ -127,18 +126,15 @@ namespace LCARS_Terminal
                 {
                     vScrollBar.ValueChanged -= new RoutedPropertyChangedEventHandler<double>(scrollVertical);
 
-                    if (vScrollBar.BindingGroup != null)
-                    {
-                        vScrollBar.BindingGroup.ClearValue(RangeBase.MaximumProperty);
-                        vScrollBar.BindingGroup.ClearValue(ScrollBar.ViewportSizeProperty);
-                    }
+                    vScrollBar.ClearValue(RangeBase.MaximumProperty);
+                    vScrollBar.ClearValue(ScrollBar.ViewportSizeProperty);
                     vScrollBar.Maximum = 0;
                 }
                 if (scrollBar != null)
                 {
                     scrollBar.ValueChanged += new RoutedPropertyChangedEventHandler<double>(scrollVertical);
 
-                    var binding = new System.Windows.Data.Binding("ExtentHeight");
+                    var binding = new System.Windows.Data.Binding("ScrollableHeight");
                     binding.Source = scrollViewer;
                     scrollBar.SetBinding(RangeBase.MaximumProperty, binding);
 
