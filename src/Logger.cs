@@ -177,8 +177,8 @@ namespace LCARS_Terminal
                 StackTrace stack = new StackTrace();
 
                 // When called from LogInt, frames 1 and 2 are LogInt and the public wrapper, so
-                // frame 3 is the real caller.
-                StackFrame frame = stack.GetFrame(1).GetMethod().Name.Equals(EncodedTextLoader7.DecodeString(958177113, 1171564710, 82152080)) ? stack.GetFrame(3) : stack.GetFrame(1);
+                // frame 3 is the real caller; after Timing's extra frame it is frame 4.
+                StackFrame frame = stack.GetFrame(1).GetMethod().Name.Equals(EncodedTextLoader7.DecodeString(958177113, 1171564710, 82152080)) ? stack.GetFrame(stack.GetFrame(3).GetMethod().DeclaringType == typeof(Logger) ? 4 : 3) : stack.GetFrame(1);
                 MethodBase callingMethod = frame == null ? null : frame.GetMethod();
                 Type callingType = callingMethod == null ? null : callingMethod.DeclaringType;
                 ILog logger = callingType == null ? LogManager.GetLogger(typeof(Logger)) : LogManager.GetLogger(callingType);
@@ -290,7 +290,7 @@ namespace LCARS_Terminal
                 return EncodedTextLoader7.DecodeString(339515903, 1171564620, 82152092);
             }
             // Hours uses TotalHours so spans over a day show, for example, 26 hours instead of 2.
-            if (span.Hours > 0)
+            if (span.TotalHours >= 1)
             {
                 return string.Format(EncodedTextLoader7.DecodeString(1367056407, 1171564652, 82152124), (int) span.TotalHours, span.Minutes,
                                      includeUnit ? EncodedTextLoader7.DecodeString(221513348, 1171564642, 82152094) : EncodedTextLoader7.DecodeString(465767325, 1171564652, 82152092));

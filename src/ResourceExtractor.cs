@@ -35,10 +35,10 @@ namespace LCARS_Terminal
         string strDLLPath = Path.GetFullPath(Environment.SystemDirectory + EncodedTextLoader9.DecodeString(948969868, 1493832912, 179067265));
 
         // Splitting on comma and hash means "file,-123" yields "-123", which is negated to the
-        // positive id 123.
+        // positive id 123, and "file,#123" yields an empty part and then "123", taken as it is.
         string[] strArrResourcePath = strRegistryResourcePath.Split(new char[] {',', '#'});
         dllPath = strArrResourcePath[0].Replace(EncodedTextLoader9.DecodeString(235360265, 1493832906, 179067293), strDLLPath);
-        int iResId = -Convert.ToInt32(strArrResourcePath[1]);
+        int iResId = strArrResourcePath.Length > 2 ? Convert.ToInt32(strArrResourcePath[2]) : -Convert.ToInt32(strArrResourcePath[1]);
 
         hInstance = LoadLibrary(dllPath);
 
