@@ -130,14 +130,14 @@ namespace LCARS_Terminal
                 changingColor.B = data.color.B;
                 // The fade runs over half the width from the write index, so at the right edge the
                 // alpha is (59 - idx)/29.5 of full: about 251 at idx 30, falling to 0 at idx 59.
-                changingColor.A = (byte)Math.Round((1 - (((double)data.valueIdx - 0.5 * ((double)valueMax - 1)) / ((double)valueMax - 1))*2)*255);
+                changingColor.A = (byte)Math.Round((1 - ((data.valueIdx - 0.5 * (valueMax - 1)) / (valueMax - 1))*2)*255);
 
                 if (!fading)
                 {
                     gradient.GradientStops.Add(new GradientStop(changingColor, 0));        // stops to seperate path with fading alpha region
                     // The opaque stop sits at (idx - 29.5)/valueUsed along the path, so the
                     // leading part fades from changingColor up to full colour.
-                    gradient.GradientStops.Add(new GradientStop(pathColor, ((double)data.valueIdx - 0.5 * ((double)valueMax-1)) / ((double)data.valueUsed)));
+                    gradient.GradientStops.Add(new GradientStop(pathColor, (data.valueIdx - 0.5 * (valueMax-1)) / data.valueUsed));
                     gradient.GradientStops.Add(new GradientStop(pathColor, 1));
                 }
                 else
@@ -199,8 +199,8 @@ namespace LCARS_Terminal
                 if (data.valueUsed < 2) continue;   // nothing to update
 
                 // define needed pathfigures
-                PathFigure newFigure = new PathFigure();        // overlaying figure in case of used valueMax
-                PathFigure prevFigure = new PathFigure();       // first figure
+                PathFigure prevFigure = new PathFigure();       // overlaying figure in case of used valueMax
+                PathFigure newFigure = new PathFigure();        // first figure
                 PathGeometry prevGeometry = new PathGeometry(); // overlaying geometry
                 PathGeometry newGeometry = new PathGeometry();  // first geometry
 
@@ -221,15 +221,15 @@ namespace LCARS_Terminal
                 // stroke at the edge therefore stays inside the clip. The y axis grows downward,
                 // hence 0.975 minus.
                 segItem.Y = height * (0.975 - (0.95 * (data.valueList[0] - ActualScaleMin) / (ActualScaleMax - ActualScaleMin)));
-                prevFigure.StartPoint = segItem;
+                newFigure.StartPoint = segItem;
 
                 if (data.valueUsed == valueMax)
                 {
-                    // this means we have to use prevFigure and newFigure
+                    // this means we have to use newFigure and prevFigure
                     double previousInterpol = (data.valueList[(data.valueIdx + 1) % valueMax] - ActualScaleMin) / (ActualScaleMax - ActualScaleMin);
                     segItem.X = data.valueIdx * deltaX;
                     segItem.Y = height*(0.975 - (0.95 * previousInterpol));
-                    newFigure.StartPoint = segItem;
+                    prevFigure.StartPoint = segItem;
                 }
 
                 // Points up to valueIdx were written in the current pass and go into the leading
@@ -241,24 +241,22 @@ namespace LCARS_Terminal
                     {
                         segItem.X = iPt * deltaX;
                         segItem.Y = height*(0.975 - (0.95 * (data.valueList[iPt] - ActualScaleMin) / (ActualScaleMax - ActualScaleMin)));
-                        prevFigure.Segments.Add(new LineSegment(segItem, true));   // add all to segment list in the first figure
+                        newFigure.Segments.Add(new LineSegment(segItem, true));   // add all to segment list in the first figure
                     }
                     else
                     {
                         segItem.X = iPt * deltaX;
                         segItem.Y = height*(0.975 - (0.95 * (data.valueList[iPt] - ActualScaleMin) / (ActualScaleMax - ActualScaleMin)));
-                        newFigure.Segments.Add(new LineSegment(segItem, true));   // add such elements to the old figure list
+                        prevFigure.Segments.Add(new LineSegment(segItem, true));   // add such elements to the old figure list
                     }
                 }
-                // The figure and geometry names are crossed: the leading figure goes into newPath
-                // and the trailing figure into prevPath.
-                newGeometry.Figures.Add(prevFigure);                       // add first figure to its geometry
+                newGeometry.Figures.Add(newFigure);                        // add first figure to its geometry
                 data.newPath.Data = newGeometry;                           // and set as data
 
                 if (data.valueUsed == valueMax)
                 {
                     // set old ones as geometry and figure only if needed
-                    prevGeometry.Figures.Add(newFigure);                       // add last figure to its geometry
+                    prevGeometry.Figures.Add(prevFigure);                      // add last figure to its geometry
                     data.prevPath.Data = prevGeometry;                         // and its geometry to the visible path segment
                 }
 
