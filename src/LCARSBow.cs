@@ -316,52 +316,52 @@ namespace LCARS_Terminal
 			Point point = default(Point);
 			// Arm thicknesses are clamped to the control's current size. Before layout both are 0,
 			// and SizeChanged redraws later.
-			double num = Math.Min(innerWidth, ActualWidth);
-			double num2 = Math.Min(innerHeight, ActualHeight);
-			double num3 = num - 2.0 * label.Margin.Left;
+			double armWidth = Math.Min(innerWidth, ActualWidth);
+			double armHeight = Math.Min(innerHeight, ActualHeight);
+			double labelWidth = armWidth - 2.0 * label.Margin.Left;
 			// The label width is left unchanged when the margins leave no room.
-			if (num3 > 0.0)
+			if (labelWidth > 0.0)
 			{
-				label.Width = num3;
+				label.Width = labelWidth;
 			}
-			double radiusx;
-			double num4;
+			double outerRadius;
+			double innerRadius;
 			if (!rounded)
 			{
-				radiusx = 0.0;
-				num4 = 0.0;
+				outerRadius = 0.0;
+				innerRadius = 0.0;
 			}
-			else if (!num2.Equals(num))
+			else if (!armHeight.Equals(armWidth))
 			{
 				// The outer radius is two thirds of the thicker arm, at most 64 and at most 80% of
 				// either side. With arms 32 and 16 in 200x100, the outer radius is 21.33 and the
 				// inner is min(7.11, 56) = 7.11.
-				radiusx = Math.Min(64.0, Math.Max(num2, num) * 2.0 / 3.0);
-				double num5 = ActualHeight * 0.8;
-				if (radiusx > num5)
+				outerRadius = Math.Min(64.0, Math.Max(armHeight, armWidth) * 2.0 / 3.0);
+				double radiusLimit = ActualHeight * 0.8;
+				if (outerRadius > radiusLimit)
 				{
-					radiusx = num5;
+					outerRadius = radiusLimit;
 				}
-				num5 = ActualWidth * 0.8;
-				if (radiusx > num5)
+				radiusLimit = ActualWidth * 0.8;
+				if (outerRadius > radiusLimit)
 				{
-					radiusx = num5;
+					outerRadius = radiusLimit;
 				}
-				num4 = Math.Min(radiusx / 3.0, Math.Min(ActualWidth - num, ActualHeight - num2) * 2.0 / 3.0);
+				innerRadius = Math.Min(outerRadius / 3.0, Math.Min(ActualWidth - armWidth, ActualHeight - armHeight) * 2.0 / 3.0);
 			}
 			else
 			{
 				// With equal arms the outer radius is the inner radius plus the arm, so both
 				// curves share a centre. An arm of 32 gives inner 16 and outer 48.
-				num4 = Math.Min(64.0, num / 2.0);
-				radiusx = num4 + num;
-				if (radiusx > ActualHeight)
+				innerRadius = Math.Min(64.0, armWidth / 2.0);
+				outerRadius = innerRadius + armWidth;
+				if (outerRadius > ActualHeight)
 				{
-					radiusx = ActualHeight;
+					outerRadius = ActualHeight;
 				}
-				if (radiusx > ActualWidth)
+				if (outerRadius > ActualWidth)
 				{
-					radiusx = ActualWidth;
+					outerRadius = ActualWidth;
 				}
 			}
 			switch (alignment)
@@ -369,7 +369,7 @@ namespace LCARS_Terminal
 			case BowAlignment.SouthWest:
 				// The label follows the thicker arm: the vertical arm when it is wider, otherwise
 				// the horizontal one.
-				if (num > num2)
+				if (armWidth > armHeight)
 				{
 					label.HorizontalAlignment = HorizontalAlignment.Right;
 				}
@@ -380,28 +380,28 @@ namespace LCARS_Terminal
 				point.X = 0.0;
 				point.Y = 0.0;
 				pathFigure.StartPoint = point;
-				point.X = ActualWidth - radiusx;
+				point.X = ActualWidth - outerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.X = ActualWidth;
-				point.Y = radiusx;
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(radiusx, radiusx), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
+				point.Y = outerRadius;
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(outerRadius, outerRadius), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
 				point.Y = ActualHeight;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.X = ActualWidth - num;
+				point.X = ActualWidth - armWidth;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.Y = num2 + num4;
+				point.Y = armHeight + innerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				// This moves diagonally by the inner radius to the end of the inner arc.
-				point.X -= num4;
-				point.Y -= num4;
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(num4, num4), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
+				point.X -= innerRadius;
+				point.Y -= innerRadius;
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(innerRadius, innerRadius), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
 				point.X = 0.0;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.Y = 0.0;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				break;
 			case BowAlignment.SouthEast:
-				if (num > num2)
+				if (armWidth > armHeight)
 				{
 					label.HorizontalAlignment = HorizontalAlignment.Left;
 				}
@@ -412,28 +412,28 @@ namespace LCARS_Terminal
 				point.X = ActualWidth;
 				point.Y = 0.0;
 				pathFigure.StartPoint = point;
-				point.X = radiusx;
+				point.X = outerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.X = 0.0;
-				point.Y = radiusx;
+				point.Y = outerRadius;
 				// Mirroring one axis flips the sweep direction. Mirroring both axes keeps it.
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(radiusx, radiusx), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(outerRadius, outerRadius), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
 				point.Y = ActualHeight;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.X = num;
+				point.X = armWidth;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.Y = num2 + num4;
+				point.Y = armHeight + innerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.X += num4;
-				point.Y -= num4;
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(num4, num4), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
+				point.X += innerRadius;
+				point.Y -= innerRadius;
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(innerRadius, innerRadius), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
 				point.X = ActualWidth;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.Y = 0.0;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				break;
 			case BowAlignment.NorthWest:
-				if (num > num2)
+				if (armWidth > armHeight)
 				{
 					label.HorizontalAlignment = HorizontalAlignment.Right;
 				}
@@ -444,27 +444,27 @@ namespace LCARS_Terminal
 				point.X = 0.0;
 				point.Y = ActualHeight;
 				pathFigure.StartPoint = point;
-				point.X = ActualWidth - radiusx;
+				point.X = ActualWidth - outerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.X = ActualWidth;
-				point.Y = ActualHeight - radiusx;
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(radiusx, radiusx), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
+				point.Y = ActualHeight - outerRadius;
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(outerRadius, outerRadius), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
 				point.Y = 0.0;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.X = ActualWidth - num;
+				point.X = ActualWidth - armWidth;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.Y = ActualHeight - num2 - num4;
+				point.Y = ActualHeight - armHeight - innerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.X -= num4;
-				point.Y += num4;
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(num4, num4), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
+				point.X -= innerRadius;
+				point.Y += innerRadius;
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(innerRadius, innerRadius), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
 				point.X = 0.0;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.Y = ActualHeight;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				break;
 			case BowAlignment.NorthEast:
-				if (num > num2)
+				if (armWidth > armHeight)
 				{
 					label.HorizontalAlignment = HorizontalAlignment.Left;
 				}
@@ -475,20 +475,20 @@ namespace LCARS_Terminal
 				point.X = ActualWidth;
 				point.Y = ActualHeight;
 				pathFigure.StartPoint = point;
-				point.X = radiusx;
+				point.X = outerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.X = 0.0;
-				point.Y = ActualHeight - radiusx;
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(radiusx, radiusx), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
+				point.Y = ActualHeight - outerRadius;
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(outerRadius, outerRadius), 0.0, isLargeArc: false, SweepDirection.Clockwise, isStroked: true));
 				point.Y = 0.0;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.X = num;
+				point.X = armWidth;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.Y = ActualHeight - num2 - num4;
+				point.Y = ActualHeight - armHeight - innerRadius;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
-				point.X += num4;
-				point.Y += num4;
-				pathFigure.Segments.Add(new ArcSegment(point, new Size(num4, num4), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
+				point.X += innerRadius;
+				point.Y += innerRadius;
+				pathFigure.Segments.Add(new ArcSegment(point, new Size(innerRadius, innerRadius), 0.0, isLargeArc: false, SweepDirection.Counterclockwise, isStroked: true));
 				point.X = ActualWidth;
 				pathFigure.Segments.Add(new LineSegment(point, isStroked: true));
 				point.Y = ActualHeight;
