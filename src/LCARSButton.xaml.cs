@@ -45,7 +45,7 @@ namespace LCARS_Terminal
                     // Picks the next change 5 to 30 seconds ahead, with 10,000 ticks per
                     // millisecond. For example, Next returning 10000 gives 15000 ms, which is
                     // 150,000,000 ticks.
-                    this.nextChange = System.DateTime.Now.Ticks + (long)(5000 + random.Next(25000)) * 10000L;
+                    this.nextChange = System.DateTime.Now.Ticks + (5000 + random.Next(25000)) * System.TimeSpan.TicksPerMillisecond;
                 }
                 // Hover, press and enable state are not pushed to the control when they change.
                 // Polling them against the last painted values lets the repaint happen at the next
@@ -99,16 +99,16 @@ namespace LCARS_Terminal
             // Moves the text up to offset the label's internal line spacing. For example, a font
             // size of 17 and a padding of 6 give 6 - round(17 / 4.25 = 4) = 2.
             margin.Top = this.contentPadding - System.Math.Round(this.FontSize / 4.25, MidpointRounding.AwayFromZero);
-            double num = this.contentPadding;
+            double sideMargin = this.contentPadding;
 			// Unless the corner space may be used, text stays clear of the rounded ends. For
 			// example, a padding of 6 and a left radius of 20 give a left margin of 20.
 			if (!this.useCornerSpace)
-				num = System.Math.Max(this.contentPadding, System.Math.Max(num, System.Math.Max(this.CornerRadius.TopLeft, this.CornerRadius.BottomLeft)));
-			margin.Left = num;
-			num = this.contentPadding;
+				sideMargin = System.Math.Max(this.contentPadding, System.Math.Max(sideMargin, System.Math.Max(this.CornerRadius.TopLeft, this.CornerRadius.BottomLeft)));
+			margin.Left = sideMargin;
+			sideMargin = this.contentPadding;
 			if (!this.useCornerSpace)
-				num = System.Math.Max(this.contentPadding, System.Math.Max(num, System.Math.Max(this.CornerRadius.TopRight, this.CornerRadius.BottomRight)));
-			margin.Right = num;
+				sideMargin = System.Math.Max(this.contentPadding, System.Math.Max(sideMargin, System.Math.Max(this.CornerRadius.TopRight, this.CornerRadius.BottomRight)));
+			margin.Right = sideMargin;
 			margin.Bottom = margin.Top;
 			this.label.Margin = margin;
 			this.image.Margin = new Thickness(this.contentPadding);
@@ -262,8 +262,7 @@ namespace LCARS_Terminal
 				point = PointToScreen(point);
 				point = TopLevelParent.PointFromScreen(point);
 				var hitTestResult = System.Windows.Media.VisualTreeHelper.HitTest(TopLevelParent, point);
-				bool flag = hitTestResult != null && (hitTestResult.VisualHit == this || IsAncestorOf(hitTestResult.VisualHit));
-				return flag;
+				return hitTestResult != null && (hitTestResult.VisualHit == this || IsAncestorOf(hitTestResult.VisualHit));
 			}
 		}
 
