@@ -140,8 +140,7 @@ namespace LCARS_Terminal
         {
             if (!dragging)
                 return;
-            double temp = point.Y / ActualHeight;
-            Value = 1.0 - temp;
+            Value = 1.0 - point.Y / ActualHeight;
         }
         private void UserControl_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
@@ -166,7 +165,7 @@ namespace LCARS_Terminal
             double value = Value;
             // One standard wheel notch (Delta 120) changes the value by 0.01; scrolling up lowers
             // it.
-            value -= ((double)e.Delta / 120.0) / 100.0;
+            value -= ((double)e.Delta / System.Windows.Input.Mouse.MouseWheelDeltaForOneLine) / 100.0;
             if (value > 1.0) value = 1.0;
             if (value < 0.0) value = 0.0;
             Value = value;
