@@ -170,10 +170,10 @@ namespace LCARS_Terminal
 
                 item.Width = item.ActualWidth;      // determine actual mostest use width for 1,2 or 3 characters
                 double pos = 1.0*index/(maxChildren-1);
-                Thickness d = item.Margin;
+                Thickness margin = item.Margin;
                 // left side proportion for each element + offset + left position + last element extended stop mark
-                d.Left = index  * (gridNumber.ActualWidth - 4) / (maxChildren-1) - pos * item.Width + (index == (maxChildren-1) ? 4 : 0);
-                item.Margin = d;
+                margin.Left = index  * (gridNumber.ActualWidth - 4) / (maxChildren-1) - pos * item.Width + (index == (maxChildren-1) ? 4 : 0);
+                item.Margin = margin;
             }
         }//Event_SizeChanged
         #endregion EventHandler

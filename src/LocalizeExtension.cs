@@ -99,14 +99,13 @@ namespace LCARS_Terminal
 			}
 
 			string assemblyName = assembly.GetName().Name + ".";
-			string reducedResourceName = resourceName;
-			if (RESOURCE_MANAGER_CACHE.ContainsKey(assemblyName + reducedResourceName))
+			if (RESOURCE_MANAGER_CACHE.ContainsKey(assemblyName + resourceName))
 			{
-				return RESOURCE_MANAGER_CACHE[assemblyName + reducedResourceName];
+				return RESOURCE_MANAGER_CACHE[assemblyName + resourceName];
 			}
-			else if (RESOURCE_MANAGER_CACHE.ContainsKey(reducedResourceName))
+			else if (RESOURCE_MANAGER_CACHE.ContainsKey(resourceName))
 			{
-				return RESOURCE_MANAGER_CACHE[reducedResourceName];
+				return RESOURCE_MANAGER_CACHE[resourceName];
 			}
 			else
 			{
